@@ -1,0 +1,109 @@
+internal sealed class _SmallBasicProgram {
+    private static Microsoft.SmallBasic.Library.Primitive fps;
+    private static Microsoft.SmallBasic.Library.Primitive fpstick;
+    private static Microsoft.SmallBasic.Library.Primitive ddy;
+    private static Microsoft.SmallBasic.Library.Primitive deley;
+    private static Microsoft.SmallBasic.Library.Primitive @true;
+    private static Microsoft.SmallBasic.Library.Primitive @false;
+    private static Microsoft.SmallBasic.Library.Primitive mousex;
+    private static Microsoft.SmallBasic.Library.Primitive mousey;
+    private static Microsoft.SmallBasic.Library.Primitive miliseconds;
+    private static Microsoft.SmallBasic.Library.Primitive seconds;
+    private static Microsoft.SmallBasic.Library.Primitive b;
+    private static Microsoft.SmallBasic.Library.Primitive f;
+    private static Microsoft.SmallBasic.Library.Primitive bb;
+    private static Microsoft.SmallBasic.Library.Primitive clicked;
+    private static Microsoft.SmallBasic.Library.Primitive bpm;
+    private static Microsoft.SmallBasic.Library.Primitive mario;
+    internal static void _Main() {
+        Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
+        fps = (Microsoft.SmallBasic.Library.Primitive)30d;
+        fpstick = (Microsoft.SmallBasic.Library.Primitive)0d;
+        ddy = (Microsoft.SmallBasic.Library.Primitive)2d;
+        deley = (Microsoft.SmallBasic.Library.Primitive)0d;
+        @true = (Microsoft.SmallBasic.Library.Primitive)"true";
+        @false = (Microsoft.SmallBasic.Library.Primitive)"false";
+        mousex = Microsoft.SmallBasic.Library.GraphicsWindow.Left * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseX;
+        mousey = Microsoft.SmallBasic.Library.GraphicsWindow.Top * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseY;
+        Microsoft.SmallBasic.Library.GraphicsWindow.CanResize = @false;
+        Microsoft.SmallBasic.Library.GraphicsWindow.Width = (Microsoft.SmallBasic.Library.Primitive)854d;
+        Microsoft.SmallBasic.Library.GraphicsWindow.Height = (Microsoft.SmallBasic.Library.Primitive)480d;
+        Microsoft.SmallBasic.Library.GraphicsWindow.FontName = (Microsoft.SmallBasic.Library.Primitive)"맑은 고딕";
+        Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = (Microsoft.SmallBasic.Library.Primitive)16d;
+        Microsoft.SmallBasic.Library.GraphicsWindow.FontBold = @false;
+        Microsoft.SmallBasic.Library.Sound.Play((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\player\\AppData\\Local\\osu!\\Songs\\210071 xi - FREEDOM DiVE\\Freedom Dive.mp3");
+        miliseconds = (Microsoft.SmallBasic.Library.Primitive)0d;
+        seconds = (Microsoft.SmallBasic.Library.Primitive)0d;
+        b = (Microsoft.SmallBasic.Library.Primitive)0d;
+        f = (Microsoft.SmallBasic.Library.Primitive)0d;
+        bb = (Microsoft.SmallBasic.Library.Primitive)0d;
+        clicked = @false;
+        bpm = (Microsoft.SmallBasic.Library.Primitive)0d;
+        mario = Microsoft.SmallBasic.Library.ImageList.LoadImage(Microsoft.SmallBasic.Library.Program.Directory + (Microsoft.SmallBasic.Library.Primitive)"\\images\\mario.png");
+        while (true) {
+            // The reset of fpstick to zero below keeps this condition true, so the loop runs until
+            // the process ends and the lines after it are not reached from here.
+            if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((fpstick < fps))) {
+                break;
+            }
+            // There is no sleep, so every "tick" below is 30 passes through this loop, and its
+            // length depends only on how fast the loop runs.
+            fpstick += (Microsoft.SmallBasic.Library.Primitive)1d;
+            Microsoft.SmallBasic.Library.TextWindow.Clear();
+            Microsoft.SmallBasic.Library.TextWindow.WriteLine((Microsoft.SmallBasic.Library.Primitive)"DEBUG CONSOLE");
+            Microsoft.SmallBasic.Library.TextWindow.WriteLine((Microsoft.SmallBasic.Library.Primitive)"");
+            Microsoft.SmallBasic.Library.TextWindow.WriteLine((Microsoft.SmallBasic.Library.Primitive)"딜레이 / 갱신 대기 시간");
+            Microsoft.SmallBasic.Library.TextWindow.WriteLine(fps + (Microsoft.SmallBasic.Library.Primitive)"/" + fpstick);
+            // Mouse.MouseX/MouseY are screen coordinates; subtracting the window's Left/Top makes
+            // them window-relative. With Left 100 and MouseX 350, mousex is 250.
+            mousex = Microsoft.SmallBasic.Library.GraphicsWindow.Left * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseX;
+            mousey = Microsoft.SmallBasic.Library.GraphicsWindow.Top * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseY;
+            // This branch runs once per 30 passes. All counters below advance in these ticks, not
+            // in real time.
+            if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((fpstick >= fps))) {
+                fpstick = (Microsoft.SmallBasic.Library.Primitive)0d;
+                deley += (Microsoft.SmallBasic.Library.Primitive)1d;
+                // With ddy at 2, the screen is redrawn on every second tick. Clearing first keeps
+                // the previous image and text from piling up.
+                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((deley >= ddy))) {
+                    deley = (Microsoft.SmallBasic.Library.Primitive)0d;
+                    Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawImage(mario, mousex, mousey);
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)0d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, (Microsoft.SmallBasic.Library.Primitive)"Source by Jordan Vale");
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)16d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, seconds + (Microsoft.SmallBasic.Library.Primitive)":" + miliseconds);
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)32d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, b + (Microsoft.SmallBasic.Library.Primitive)"    : " + bb + (Microsoft.SmallBasic.Library.Primitive)", " + f + (Microsoft.SmallBasic.Library.Primitive)", BPM : " + bpm);
+                }
+                // miliseconds counts ticks and rolls over at 60 into seconds, so the
+                // "seconds:miliseconds" display is 60 ticks per second, not milliseconds.
+                miliseconds += (Microsoft.SmallBasic.Library.Primitive)1d;
+                // f is the running tick count used as the timestamp for clicks.
+                f += (Microsoft.SmallBasic.Library.Primitive)1d;
+                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((miliseconds >= (Microsoft.SmallBasic.Library.Primitive)60d))) {
+                    seconds += (Microsoft.SmallBasic.Library.Primitive)1d;
+                    miliseconds = (Microsoft.SmallBasic.Library.Primitive)0d;
+                }
+                // The button state is only sampled once per tick, so a click shorter than a tick
+                // can be missed.
+                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Mouse.IsLeftButtonDown)) {
+                    // The clicked flag stays true while the button is held, so one press is
+                    // measured once. It clears only when the button is seen released.
+                    if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(clicked == @false)) {
+                        // b is the number of ticks since the previous press. On the first press bb
+                        // is 0, so b equals the ticks since start.
+                        b = f - bb;
+                        bb = f;
+                        // bpm is b scaled by 1/1000. A gap of 45 ticks gives 0.045.
+                        bpm = b / (Microsoft.SmallBasic.Library.Primitive)1000d;
+                        clicked = @true;
+                    }
+                } else {
+                    clicked = @false;
+                }
+            }
+        }
+        Microsoft.SmallBasic.Library.TextWindow.PauseIfVisible();
+        Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.EndProgram();
+    }
+    public _SmallBasicProgram() {
+    }
+}
