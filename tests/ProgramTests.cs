@@ -23,11 +23,9 @@ public class ProgramTests {
             placeholder = image.GetPixel(0, 0).ToArgb();
         }
         Xdotool("mousemove 300 200");
-        WaitTicks(4);
-        Xunit.Assert.Equal(placeholder, Pixel(310, 210));
+        Xunit.Assert.True(Eventually(() => Pixel(310, 210) == placeholder));
         Xdotool("mousemove 600 350");
-        WaitTicks(4);
-        Xunit.Assert.Equal(placeholder, Pixel(610, 360));
+        Xunit.Assert.True(Eventually(() => Pixel(610, 360) == placeholder));
         Xunit.Assert.NotEqual(placeholder, Pixel(310, 210));
     }
 
@@ -70,7 +68,6 @@ public class ProgramTests {
     private static void WaitTicks(int ticks) {
         double end = Value("f") + ticks;
         Xunit.Assert.True(Eventually(() => Value("f") >= end));
-        System.Threading.Thread.Sleep(100);
     }
 
     private static void Xdotool(string arguments) {
