@@ -2,7 +2,7 @@
 namespace Microsoft.SmallBasic.Library {
     public struct Primitive {
         private readonly string text;
-        public Primitive(string text) {
+        private Primitive(string text) {
             this.text = text;
         }
         private bool IsNumber(out double number) {
