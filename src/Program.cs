@@ -15,6 +15,7 @@ internal sealed class _SmallBasicProgram {
     private static Microsoft.SmallBasic.Library.Primitive clicked;
     private static Microsoft.SmallBasic.Library.Primitive bpm;
     private static Microsoft.SmallBasic.Library.Primitive mario;
+    private static Microsoft.SmallBasic.Library.Primitive start;
     internal static void _Main() {
         Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
         fps = (Microsoft.SmallBasic.Library.Primitive)30d;
@@ -40,14 +41,15 @@ internal sealed class _SmallBasicProgram {
         clicked = @false;
         bpm = (Microsoft.SmallBasic.Library.Primitive)0d;
         mario = Microsoft.SmallBasic.Library.ImageList.LoadImage(Microsoft.SmallBasic.Library.Program.Directory + (Microsoft.SmallBasic.Library.Primitive)"\\images\\mario.png");
+        start = Microsoft.SmallBasic.Library.Clock.ElapsedMilliseconds;
         while (true) {
             // The reset of fpstick to zero below keeps this condition true, so the loop runs until
             // the process ends and the lines after it are not reached from here.
             if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((fpstick < fps))) {
                 break;
             }
-            // There is no sleep, so every "tick" below is 30 passes through this loop, and its
-            // length depends only on how fast the loop runs.
+            // Every "tick" below is 30 passes through this loop, and the wait in it holds each
+            // tick to a 60th of a second of real time.
             fpstick += (Microsoft.SmallBasic.Library.Primitive)1d;
             Microsoft.SmallBasic.Library.TextWindow.Clear();
             Microsoft.SmallBasic.Library.TextWindow.WriteLine((Microsoft.SmallBasic.Library.Primitive)"DEBUG CONSOLE");
@@ -58,8 +60,7 @@ internal sealed class _SmallBasicProgram {
             // them window-relative. With Left 100 and MouseX 350, mousex is 250.
             mousex = Microsoft.SmallBasic.Library.GraphicsWindow.Left * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseX;
             mousey = Microsoft.SmallBasic.Library.GraphicsWindow.Top * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseY;
-            // This branch runs once per 30 passes. All counters below advance in these ticks, not
-            // in real time.
+            // This branch runs once per 30 passes. All counters below advance in these ticks.
             if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((fpstick >= fps))) {
                 fpstick = (Microsoft.SmallBasic.Library.Primitive)0d;
                 deley += (Microsoft.SmallBasic.Library.Primitive)1d;
@@ -78,6 +79,7 @@ internal sealed class _SmallBasicProgram {
                 miliseconds += (Microsoft.SmallBasic.Library.Primitive)1d;
                 // f is the running tick count used as the timestamp for clicks.
                 f += (Microsoft.SmallBasic.Library.Primitive)1d;
+                Microsoft.SmallBasic.Library.Program.Delay(start + f * (Microsoft.SmallBasic.Library.Primitive)1000d / (Microsoft.SmallBasic.Library.Primitive)60d - Microsoft.SmallBasic.Library.Clock.ElapsedMilliseconds);
                 if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((miliseconds >= (Microsoft.SmallBasic.Library.Primitive)60d))) {
                     seconds += (Microsoft.SmallBasic.Library.Primitive)1d;
                     miliseconds = (Microsoft.SmallBasic.Library.Primitive)0d;
@@ -92,8 +94,8 @@ internal sealed class _SmallBasicProgram {
                         // is 0, so b equals the ticks since start.
                         b = f - bb;
                         bb = f;
-                        // bpm is b scaled by 1/1000. A gap of 45 ticks gives 0.045.
-                        bpm = b / (Microsoft.SmallBasic.Library.Primitive)1000d;
+                        // bpm is beats per minute: 3600 ticks a minute over the gap. A gap of 45 ticks gives 80.
+                        bpm = (Microsoft.SmallBasic.Library.Primitive)3600d / b;
                         clicked = @true;
                     }
                 } else {

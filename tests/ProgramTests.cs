@@ -32,6 +32,9 @@ public class ProgramTests {
     [Xunit.Fact]
     public void TickClockCountsSixtyTicksASecond() {
         Xunit.Assert.True(Eventually(() => Value("seconds") >= 2 && Value("seconds") * 60 + Value("miliseconds") == Value("f")));
+        double before = Value("f");
+        System.Threading.Thread.Sleep(2000);
+        Xunit.Assert.InRange(Value("f") - before, 115, 125);
     }
 
     [Xunit.Fact]
@@ -48,7 +51,7 @@ public class ProgramTests {
         Xunit.Assert.True(Value("f") > during + 1);
         Xunit.Assert.Equal(second, Value("bb"));
         Xunit.Assert.Equal(second - first, Value("b"));
-        Xunit.Assert.Equal(Value("b") / 1000, Value("bpm"));
+        Xunit.Assert.Equal(3600 / Value("b"), Value("bpm"), 9);
     }
 
     private static double Value(string name) {
