@@ -106,6 +106,4 @@ internal sealed class _SmallBasicProgram {
         Microsoft.SmallBasic.Library.TextWindow.PauseIfVisible();
         Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.EndProgram();
     }
-    public _SmallBasicProgram() {
-    }
 }
