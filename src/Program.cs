@@ -1,8 +1,8 @@
 internal sealed class _SmallBasicProgram {
     private static Microsoft.SmallBasic.Library.Primitive fps;
     private static Microsoft.SmallBasic.Library.Primitive fpstick;
-    private static Microsoft.SmallBasic.Library.Primitive ddy;
-    private static Microsoft.SmallBasic.Library.Primitive deley;
+    private static Microsoft.SmallBasic.Library.Primitive redrawTicks;
+    private static Microsoft.SmallBasic.Library.Primitive delay;
     private static Microsoft.SmallBasic.Library.Primitive @true;
     private static Microsoft.SmallBasic.Library.Primitive @false;
     private static Microsoft.SmallBasic.Library.Primitive mousex;
@@ -20,8 +20,8 @@ internal sealed class _SmallBasicProgram {
         Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
         fps = (Microsoft.SmallBasic.Library.Primitive)30d;
         fpstick = (Microsoft.SmallBasic.Library.Primitive)0d;
-        ddy = (Microsoft.SmallBasic.Library.Primitive)2d;
-        deley = (Microsoft.SmallBasic.Library.Primitive)0d;
+        redrawTicks = (Microsoft.SmallBasic.Library.Primitive)2d;
+        delay = (Microsoft.SmallBasic.Library.Primitive)0d;
         @true = (Microsoft.SmallBasic.Library.Primitive)"true";
         @false = (Microsoft.SmallBasic.Library.Primitive)"false";
         mousex = Microsoft.SmallBasic.Library.GraphicsWindow.Left * -(Microsoft.SmallBasic.Library.Primitive)1d + Microsoft.SmallBasic.Library.Mouse.MouseX;
@@ -63,11 +63,11 @@ internal sealed class _SmallBasicProgram {
             // This branch runs once per 30 passes. All counters below advance in these ticks.
             if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((fpstick >= fps))) {
                 fpstick = (Microsoft.SmallBasic.Library.Primitive)0d;
-                deley += (Microsoft.SmallBasic.Library.Primitive)1d;
-                // With ddy at 2, the screen is redrawn on every second tick. Clearing first keeps
+                delay += (Microsoft.SmallBasic.Library.Primitive)1d;
+                // With redrawTicks at 2, the screen is redrawn on every second tick. Clearing first keeps
                 // the previous image and text from piling up.
-                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((deley >= ddy))) {
-                    deley = (Microsoft.SmallBasic.Library.Primitive)0d;
+                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((delay >= redrawTicks))) {
+                    delay = (Microsoft.SmallBasic.Library.Primitive)0d;
                     Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawImage(mario, mousex, mousey);
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)0d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, (Microsoft.SmallBasic.Library.Primitive)"Source by Jordan Vale");
