@@ -7,7 +7,7 @@ internal sealed class _SmallBasicProgram {
     private static Microsoft.SmallBasic.Library.Primitive @false;
     private static Microsoft.SmallBasic.Library.Primitive mousex;
     private static Microsoft.SmallBasic.Library.Primitive mousey;
-    private static Microsoft.SmallBasic.Library.Primitive miliseconds;
+    private static Microsoft.SmallBasic.Library.Primitive sixtieths;
     private static Microsoft.SmallBasic.Library.Primitive seconds;
     private static Microsoft.SmallBasic.Library.Primitive b;
     private static Microsoft.SmallBasic.Library.Primitive f;
@@ -33,7 +33,7 @@ internal sealed class _SmallBasicProgram {
         Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = (Microsoft.SmallBasic.Library.Primitive)16d;
         Microsoft.SmallBasic.Library.GraphicsWindow.FontBold = @false;
         Microsoft.SmallBasic.Library.Sound.Play((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\player\\AppData\\Local\\osu!\\Songs\\210071 xi - FREEDOM DiVE\\Freedom Dive.mp3");
-        miliseconds = (Microsoft.SmallBasic.Library.Primitive)0d;
+        sixtieths = (Microsoft.SmallBasic.Library.Primitive)0d;
         seconds = (Microsoft.SmallBasic.Library.Primitive)0d;
         b = (Microsoft.SmallBasic.Library.Primitive)0d;
         f = (Microsoft.SmallBasic.Library.Primitive)0d;
@@ -71,18 +71,18 @@ internal sealed class _SmallBasicProgram {
                     Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawImage(mario, mousex, mousey);
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)0d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, (Microsoft.SmallBasic.Library.Primitive)"Source by Jordan Vale");
-                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)16d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, seconds + (Microsoft.SmallBasic.Library.Primitive)":" + miliseconds);
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)16d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, seconds + (Microsoft.SmallBasic.Library.Primitive)":" + sixtieths);
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)32d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, b + (Microsoft.SmallBasic.Library.Primitive)"    : " + bb + (Microsoft.SmallBasic.Library.Primitive)", " + f + (Microsoft.SmallBasic.Library.Primitive)", BPM : " + bpm);
                 }
-                // miliseconds counts ticks and rolls over at 60 into seconds, so the
-                // "seconds:miliseconds" display is 60 ticks per second, not milliseconds.
-                miliseconds += (Microsoft.SmallBasic.Library.Primitive)1d;
+                // sixtieths counts ticks and rolls over at 60 into seconds, so the
+                // "seconds:sixtieths" display is 60 ticks per second.
+                sixtieths += (Microsoft.SmallBasic.Library.Primitive)1d;
                 // f is the running tick count used as the timestamp for clicks.
                 f += (Microsoft.SmallBasic.Library.Primitive)1d;
                 Microsoft.SmallBasic.Library.Program.Delay(start + f * (Microsoft.SmallBasic.Library.Primitive)1000d / (Microsoft.SmallBasic.Library.Primitive)60d - Microsoft.SmallBasic.Library.Clock.ElapsedMilliseconds);
-                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((miliseconds >= (Microsoft.SmallBasic.Library.Primitive)60d))) {
+                if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((sixtieths >= (Microsoft.SmallBasic.Library.Primitive)60d))) {
                     seconds += (Microsoft.SmallBasic.Library.Primitive)1d;
-                    miliseconds = (Microsoft.SmallBasic.Library.Primitive)0d;
+                    sixtieths = (Microsoft.SmallBasic.Library.Primitive)0d;
                 }
                 // The button state is only sampled once per tick, so a click shorter than a tick
                 // can be missed.

@@ -31,7 +31,7 @@ public class ProgramTests {
 
     [Xunit.Fact]
     public void TickClockCountsSixtyTicksASecond() {
-        Xunit.Assert.True(Eventually(() => Value("seconds") >= 2 && Value("seconds") * 60 + Value("miliseconds") == Value("f")));
+        Xunit.Assert.True(Eventually(() => Value("seconds") >= 2 && Value("seconds") * 60 + Value("sixtieths") == Value("f")));
         double before = Value("f");
         System.Threading.Thread.Sleep(2000);
         Xunit.Assert.InRange(Value("f") - before, 115, 125);
