@@ -9,9 +9,9 @@ internal sealed class _SmallBasicProgram {
     private static Microsoft.SmallBasic.Library.Primitive mousey;
     private static Microsoft.SmallBasic.Library.Primitive sixtieths;
     private static Microsoft.SmallBasic.Library.Primitive seconds;
-    private static Microsoft.SmallBasic.Library.Primitive b;
-    private static Microsoft.SmallBasic.Library.Primitive f;
-    private static Microsoft.SmallBasic.Library.Primitive bb;
+    private static Microsoft.SmallBasic.Library.Primitive gap;
+    private static Microsoft.SmallBasic.Library.Primitive tick;
+    private static Microsoft.SmallBasic.Library.Primitive lastPress;
     private static Microsoft.SmallBasic.Library.Primitive clicked;
     private static Microsoft.SmallBasic.Library.Primitive bpm;
     private static Microsoft.SmallBasic.Library.Primitive mario;
@@ -35,9 +35,9 @@ internal sealed class _SmallBasicProgram {
         Microsoft.SmallBasic.Library.Sound.Play((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\player\\AppData\\Local\\osu!\\Songs\\210071 xi - FREEDOM DiVE\\Freedom Dive.mp3");
         sixtieths = (Microsoft.SmallBasic.Library.Primitive)0d;
         seconds = (Microsoft.SmallBasic.Library.Primitive)0d;
-        b = (Microsoft.SmallBasic.Library.Primitive)0d;
-        f = (Microsoft.SmallBasic.Library.Primitive)0d;
-        bb = (Microsoft.SmallBasic.Library.Primitive)0d;
+        gap = (Microsoft.SmallBasic.Library.Primitive)0d;
+        tick = (Microsoft.SmallBasic.Library.Primitive)0d;
+        lastPress = (Microsoft.SmallBasic.Library.Primitive)0d;
         clicked = @false;
         bpm = (Microsoft.SmallBasic.Library.Primitive)0d;
         mario = Microsoft.SmallBasic.Library.ImageList.LoadImage(Microsoft.SmallBasic.Library.Program.Directory + (Microsoft.SmallBasic.Library.Primitive)"\\images\\mario.png");
@@ -72,14 +72,14 @@ internal sealed class _SmallBasicProgram {
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawImage(mario, mousex, mousey);
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)0d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, (Microsoft.SmallBasic.Library.Primitive)"Source by Jordan Vale");
                     Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)16d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, seconds + (Microsoft.SmallBasic.Library.Primitive)":" + sixtieths);
-                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)32d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, b + (Microsoft.SmallBasic.Library.Primitive)"    : " + bb + (Microsoft.SmallBasic.Library.Primitive)", " + f + (Microsoft.SmallBasic.Library.Primitive)", BPM : " + bpm);
+                    Microsoft.SmallBasic.Library.GraphicsWindow.DrawBoundText((Microsoft.SmallBasic.Library.Primitive)0d, (Microsoft.SmallBasic.Library.Primitive)32d, Microsoft.SmallBasic.Library.GraphicsWindow.Width, gap + (Microsoft.SmallBasic.Library.Primitive)"    : " + lastPress + (Microsoft.SmallBasic.Library.Primitive)", " + tick + (Microsoft.SmallBasic.Library.Primitive)", BPM : " + bpm);
                 }
                 // sixtieths counts ticks and rolls over at 60 into seconds, so the
                 // "seconds:sixtieths" display is 60 ticks per second.
                 sixtieths += (Microsoft.SmallBasic.Library.Primitive)1d;
-                // f is the running tick count used as the timestamp for clicks.
-                f += (Microsoft.SmallBasic.Library.Primitive)1d;
-                Microsoft.SmallBasic.Library.Program.Delay(start + f * (Microsoft.SmallBasic.Library.Primitive)1000d / (Microsoft.SmallBasic.Library.Primitive)60d - Microsoft.SmallBasic.Library.Clock.ElapsedMilliseconds);
+                // tick is the running tick count used as the timestamp for clicks.
+                tick += (Microsoft.SmallBasic.Library.Primitive)1d;
+                Microsoft.SmallBasic.Library.Program.Delay(start + tick * (Microsoft.SmallBasic.Library.Primitive)1000d / (Microsoft.SmallBasic.Library.Primitive)60d - Microsoft.SmallBasic.Library.Clock.ElapsedMilliseconds);
                 if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((sixtieths >= (Microsoft.SmallBasic.Library.Primitive)60d))) {
                     seconds += (Microsoft.SmallBasic.Library.Primitive)1d;
                     sixtieths = (Microsoft.SmallBasic.Library.Primitive)0d;
@@ -90,12 +90,12 @@ internal sealed class _SmallBasicProgram {
                     // The clicked flag stays true while the button is held, so one press is
                     // measured once. It clears only when the button is seen released.
                     if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(clicked == @false)) {
-                        // b is the number of ticks since the previous press. On the first press bb
-                        // is 0, so b equals the ticks since start.
-                        b = f - bb;
-                        bb = f;
+                        // gap is the number of ticks since the previous press. On the first press lastPress
+                        // is 0, so gap equals the ticks since start.
+                        gap = tick - lastPress;
+                        lastPress = tick;
                         // bpm is beats per minute: 3600 ticks a minute over the gap. A gap of 45 ticks gives 80.
-                        bpm = (Microsoft.SmallBasic.Library.Primitive)3600d / b;
+                        bpm = (Microsoft.SmallBasic.Library.Primitive)3600d / gap;
                         clicked = @true;
                     }
                 } else {

@@ -31,27 +31,27 @@ public class ProgramTests {
 
     [Xunit.Fact]
     public void TickClockCountsSixtyTicksASecond() {
-        Xunit.Assert.True(Eventually(() => Value("seconds") >= 2 && Value("seconds") * 60 + Value("sixtieths") == Value("f")));
-        double before = Value("f");
+        Xunit.Assert.True(Eventually(() => Value("seconds") >= 2 && Value("seconds") * 60 + Value("sixtieths") == Value("tick")));
+        double before = Value("tick");
         System.Threading.Thread.Sleep(2000);
-        Xunit.Assert.InRange(Value("f") - before, 115, 125);
+        Xunit.Assert.InRange(Value("tick") - before, 115, 125);
     }
 
     [Xunit.Fact]
     public void ClickTimingMeasuresTicksBetweenPresses() {
         Xdotool("mousemove 400 300 mousedown 1 sleep 0.5 mouseup 1");
-        double first = Value("bb");
+        double first = Value("lastPress");
         WaitTicks(20);
-        double before = Value("f");
+        double before = Value("tick");
         Xdotool("mousedown 1 sleep 0.5");
-        double second = Value("bb");
-        double during = Value("f");
+        double second = Value("lastPress");
+        double during = Value("tick");
         Xdotool("sleep 0.5 mouseup 1");
         Xunit.Assert.InRange(second, before, during);
-        Xunit.Assert.True(Value("f") > during + 1);
-        Xunit.Assert.Equal(second, Value("bb"));
-        Xunit.Assert.Equal(second - first, Value("b"));
-        Xunit.Assert.Equal(3600 / Value("b"), Value("bpm"), 9);
+        Xunit.Assert.True(Value("tick") > during + 1);
+        Xunit.Assert.Equal(second, Value("lastPress"));
+        Xunit.Assert.Equal(second - first, Value("gap"));
+        Xunit.Assert.Equal(3600 / Value("gap"), Value("bpm"), 9);
     }
 
     private static double Value(string name) {
@@ -69,8 +69,8 @@ public class ProgramTests {
     }
 
     private static void WaitTicks(int ticks) {
-        double end = Value("f") + ticks;
-        Xunit.Assert.True(Eventually(() => Value("f") >= end));
+        double end = Value("tick") + ticks;
+        Xunit.Assert.True(Eventually(() => Value("tick") >= end));
     }
 
     private static void Xdotool(string arguments) {
